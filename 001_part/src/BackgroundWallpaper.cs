@@ -65,8 +65,8 @@ public class BackgroundWallpaper : MonoBehaviour {
                 int rndSprite = Random.Range(0, elements.Length);
                 int rndColor = Random.Range(0, elements.Length);
                 
-                tk2dSprite[] sprite = spriteBatcher.GetComponentsInChildren<tk2dSprite>();
-                foreach(tk2dSprite item in sprite)
+                tk2dSprite[] allSprites = spriteBatcher.GetComponentsInChildren<tk2dSprite>();
+                foreach(tk2dSprite item in allSprites)
                 {
                     item.spriteId = item.GetSpriteIdByName(elements[rndSprite].SpriteName);
                     item.color = elements[rndColor].color;

@@ -1,11 +1,5 @@
 using UnityEngine;
 
-public enum MSType
-{
-	Music,
-	Sound
-}
-
 public class SoundMusicOnOFF : MonoBehaviour {
 
 	public MSType myType;

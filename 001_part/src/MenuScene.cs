@@ -1,0 +1,9 @@
+public enum MenuScene
+{
+	InGame,
+	MainMenu,
+	LevelSelect,
+	EpisodeSelect,
+	Achievements,
+	OFF
+}

@@ -1,0 +1,11 @@
+public enum SoundType
+{
+	Star,
+	Walk,
+	Boom,
+	BlueButton,
+	GreenButton,
+	YellowButton,
+	CandyUp,
+	BlowGum
+}
