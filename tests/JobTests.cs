@@ -9,12 +9,12 @@ public class JobTests
 	public void StartReachesPlayAndRollsTheSlab()
 	{
 		string output = Driver.Play("", "wait 3.1", "tap Play", "wait 0.5", "tap Tutorials(Clone)", "wait 0.5",
-			"key RightArrow", "wait 0.5", "show");
+			"key LeftArrow", "wait 0.5", "show");
 		Assert.Contains("scene PreLoad\nscene MainMenu\nscene Play\n", output);
 		string shown = Driver.LastShow(output);
 		Assert.Contains("LevelNum text \"LEVEL 1\"", shown);
 		Assert.Contains("Steps text \"STEPS 1\"", shown);
-		Assert.Contains("HeroSprite clip Stand at (-0.14, -0.13, -0.50)", shown);
+		Assert.Contains("HeroSprite clip XRotated at (-0.05, -0.01, -0.50)", shown);
 		Assert.DoesNotContain("exception", output);
 		Assert.DoesNotContain("error", output);
 	}
