@@ -19,7 +19,9 @@ public class ADSController : MonoBehaviour {
 
     public void DestroyADS()
     {
-        GameObject objectAds = (GameObject)Instantiate(admobPrefab, transform.position, Quaternion.identity);
-        objectAds.transform.parent = this.transform;
+        foreach (Transform objectAds in transform)
+        {
+            Destroy(objectAds.gameObject);
+        }
     }
 }

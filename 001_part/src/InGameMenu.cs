@@ -262,10 +262,12 @@ public class InGameMenu : MonoBehaviour
 
 	void GoToShowGameCenterAchiemevents()
 	{
+		linkTools.saveload.linkMyGameCenter.ShowAchievementLeaderboard();
 	}
 
 	void GoToShowGameCenterLeaderboards()
 	{
+		linkTools.saveload.linkMyGameCenter.ShowLeaderboard();
 	}
 
 	void GoTurnOnOffMusic()
@@ -381,6 +383,7 @@ public class InGameMenu : MonoBehaviour
 	
 	void GoToInGameGameCenterTable()
 	{
+		linkTools.saveload.linkMyGameCenter.ShowLevelLeaderboard(linkLogic.currentLevel);
 	}
 	
 	

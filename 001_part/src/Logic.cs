@@ -1110,6 +1110,7 @@ public class Logic : MonoBehaviour
             {
                 linkTools.saveload.SaveAchievement(11);
             }
+            linkTools.saveload.SyncAllToGameCenter();
             // Only Stand is tested directly. Any other finishing stand uses the XRotated win
             // animation.
             if (currentHeroStand == HeroStand.Stand)
@@ -1150,6 +1151,7 @@ public class Logic : MonoBehaviour
         currentHeroY = startY;
         NormalizeCube();
         Restart = false;
+        GameWin = false;
 
         SpesialStars[0] = null;
         SpesialStars[1] = null;

@@ -309,6 +309,14 @@ public class SaveLoad : MonoBehaviour {
 	}
 	public void SyncAllToGameCenter()
 	{
+		for(int i=0; i<4; i++)
+		{linkMyGameCenter.PostScore(LoadQuickScoreCountInEpisode(i),i);}
+		
+		for(int i=0; i<Achievements.Length; i++)
+		{
+			if(IsAchievement(i))
+			{linkMyGameCenter.PostAchievement(i);}
+		}
 	}
 	
 	

@@ -1,10 +1,11 @@
 // Stand-in for Unity's Transform: world position, own scale and rotation, a parent and children.
 // Children move with their parent; rotation and scale are not passed down.
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component
+	public class Transform : Component, IEnumerable
 	{
 		Vector3 worldPosition;
 		Transform parentTransform;
@@ -60,5 +61,10 @@ namespace UnityEngine
 		}
 
 		public Transform FindChild(string name) { return Find(name); }
+
+		/// <summary>
+		/// The direct children, as they are when the loop starts.
+		/// </summary>
+		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
 }
