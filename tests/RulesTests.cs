@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -106,5 +108,38 @@ public class RulesTests
 		Screen.height = height;
 		Host.RunFrame();
 		Assert.Equal(expected, input.AspectRatio);
+	}
+
+	[Fact]
+	public void WallpaperIsBuiltInEachMode()
+	{
+		Host.Reset(3);
+		tk2dSpriteCollectionData names = new tk2dSpriteCollectionData("W0", "W1", "W2", "W3");
+		BackgroundWallpaper wall = new GameObject("Wallpaper").AddComponent<BackgroundWallpaper>();
+		wall.elements = new backElement[4];
+		for (int i = 0; i < 4; i++) wall.elements[i] = new backElement { SpriteName = "W" + i, color = new Color(i / 4f, 0, 0) };
+		wall.spriteBatcher = new GameObject("Batch").AddComponent<tk2dStaticSpriteBatcher>();
+		tk2dSprite[] tiles = new tk2dSprite[12];
+		for (int i = 0; i < tiles.Length; i++)
+		{
+			tiles[i] = new GameObject("Tile").AddComponent<tk2dSprite>();
+			tiles[i].collection = names;
+			tiles[i].transform.parent = wall.spriteBatcher.transform;
+		}
+		Func<tk2dSprite, int> sprite = t => t.spriteId, color = t => (int)(t.color.r * 4);
+		Func<Func<tk2dSprite, int>, int> kinds = f => tiles.Select(f).Distinct().Count();
+
+		wall.BuildWallpaper(TypeBuildWallpaper.OneSpriteOneColor, 2, 3);
+		Assert.True(Array.TrueForAll(tiles, t => t.spriteId == 3 && color(t) == 2));
+		wall.BuildWallpaper(TypeBuildWallpaper.NoChanges, 0, 0);
+		Assert.True(Array.TrueForAll(tiles, t => t.spriteId == 3 && color(t) == 2));
+		wall.BuildWallpaper(TypeBuildWallpaper.RandomizeSprite, 1, 0);
+		Assert.True(kinds(sprite) > 1 && kinds(color) == 1 && color(tiles[0]) == 1);
+		wall.BuildWallpaper(TypeBuildWallpaper.RandomizeColor, 0, 2);
+		Assert.True(kinds(color) > 1 && kinds(sprite) == 1 && tiles[0].spriteId == 2);
+		wall.BuildWallpaper(TypeBuildWallpaper.RandomizeSpriteAndColor, 0, 0);
+		Assert.True(kinds(color) > 1 && kinds(sprite) > 1);
+		wall.BuildWallpaper(TypeBuildWallpaper.RandomOneSpriteOneColor, 0, 0);
+		Assert.True(kinds(color) == 1 && kinds(sprite) == 1);
 	}
 }
