@@ -9,7 +9,6 @@ namespace UnityEngine
 	public enum RuntimePlatform
 	{
 		OSXEditor,
-		OSXPlayer,
 		WindowsPlayer,
 		OSXWebPlayer,
 		OSXDashboardPlayer,

@@ -28,8 +28,6 @@ namespace UnityEngine
 
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-		public static implicit operator bool(Object o) { return !IsNull(o); }
-
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
 
 		public override int GetHashCode() { return base.GetHashCode(); }
@@ -84,8 +82,6 @@ namespace UnityEngine
 		internal bool keptOnLoad;
 		internal bool isPrefab;
 		bool ownActive = true;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{

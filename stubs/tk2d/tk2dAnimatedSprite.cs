@@ -30,8 +30,6 @@ public class tk2dAnimatedSprite : tk2dSprite
 	float clipTime;
 	bool playing;
 
-	public bool Playing { get { return playing; } }
-
 	public string clipName { get { return clipId < 0 ? "" : clips[clipId].name; } }
 
 	public void Play(string name)
