@@ -321,7 +321,7 @@ namespace UnityEngine
 				return copy;
 			}
 			Type type = value.GetType();
-			if (type.IsClass && type != typeof(string) && type.IsSerializable && !(value is Delegate) && !(value is IEnumerable))
+			if (type.IsClass && type != typeof(string) && type.IsDefined(typeof(SerializableAttribute), false) && !(value is Delegate) && !(value is IEnumerable))
 			{
 				object copy = Activator.CreateInstance(type);
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
