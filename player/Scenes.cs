@@ -290,7 +290,8 @@ static class Scenes
 		string[] loop = { "Stand", "Flat", "XRotated" };
 		body.clips = new tk2dSpriteAnimationClip[once.Length + loop.Length];
 		for (int i = 0; i < loop.Length; i++) body.clips[i] = new tk2dSpriteAnimationClip(loop[i], 4, 8f, tk2dSpriteAnimationClip.WrapMode.Loop);
-		for (int i = 0; i < once.Length; i++) body.clips[loop.Length + i] = new tk2dSpriteAnimationClip(once[i], 6, 24f, tk2dSpriteAnimationClip.WrapMode.Once);
+		// The game-over clips (0.5 s) outlast the 0.4 s glass fall, so the fall ends before the level restarts.
+		for (int i = 0; i < once.Length; i++) body.clips[loop.Length + i] = new tk2dSpriteAnimationClip(once[i], once[i].Contains("GameOver") ? 12 : 6, 24f, tk2dSpriteAnimationClip.WrapMode.Once);
 		Host.MakePrefab(hero);
 		return hero;
 	}

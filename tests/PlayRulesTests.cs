@@ -153,10 +153,12 @@ public class PlayRulesTests
 			grid[3, j] = 5;
 		}
 		Game game = OnGrid(grid, HeroStand.Stand);
+		string start = Regex.Match(game.Show(), "HeroSprite .*").Value;
 		game.Moves("DR");
 		Assert.Equal("3,2,XRotated", Where());
 		game.Moves("R");
 		Assert.Equal("1,0,Stand", Where());
+		Assert.Equal(start, Regex.Match(game.Show(), "HeroSprite .*").Value);
 		Assert.Equal(0, logic.steps);
 		Assert.Equal("GS", logic.createdLand[3, 4].name);
 	}
