@@ -36,6 +36,8 @@ public class JobTests
 		Assert.Contains("scene LevelSelect", new Game().Do("tap Logo", "tap Levels"));
 		Assert.Contains("scene AchievementMenu", new Game().Do("tap Logo", "tap Achievements"));
 		Assert.EndsWith("quit\n", new Game().Do("tap Logo", "wait 0.1", "tap Quit", "wait 1"));
+		Assert.EndsWith("quit\n", new Game("--platform OSXPlayer").Do("tap Logo", "wait 0.1", "tap Quit", "wait 1"));
+		Assert.Equal(Platform.Mac, Platforms.platform);
 	}
 
 	[Fact]

@@ -36,6 +36,7 @@ public class Platforms : MonoBehaviour {
 						case RuntimePlatform.WindowsEditor : calculatedPlatform = Platform.Windows; break;
 						case RuntimePlatform.WindowsPlayer: calculatedPlatform = Platform.Windows; break;
 						case RuntimePlatform.LinuxPlayer: calculatedPlatform = Platform.Linux; break;
+						case RuntimePlatform.OSXPlayer: calculatedPlatform = Platform.Mac; break;
 						case RuntimePlatform.OSXDashboardPlayer: calculatedPlatform = Platform.Mac; break;
 						case RuntimePlatform.OSXEditor : calculatedPlatform = Platform.Mac; break;
 						case RuntimePlatform.OSXWebPlayer: calculatedPlatform = Platform.Web; break;

@@ -9,6 +9,7 @@ namespace UnityEngine
 	public enum RuntimePlatform
 	{
 		OSXEditor,
+		OSXPlayer,
 		WindowsPlayer,
 		OSXWebPlayer,
 		OSXDashboardPlayer,
