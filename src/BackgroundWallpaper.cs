@@ -89,7 +89,7 @@ public class BackgroundWallpaper : MonoBehaviour {
                 foreach (tk2dSprite item in s)
                 {
                     // The sprite stays fixed at spriteIndex while the color varies per tile.
-                    item.spriteId = item.GetSpriteIdByName(elements[spriteIndex].SpriteName); ;
+                    item.spriteId = item.GetSpriteIdByName(elements[spriteIndex].SpriteName);
                     item.color = elements[Random.Range(0, elements.Length)].color;
                 }
                 spriteBatcher.Build();

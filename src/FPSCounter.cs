@@ -41,11 +41,9 @@ public class FPSCounter : MonoBehaviour
     {
         if(showADSPlane)
         {
-            Rect r;
-            r = new Rect();
             // A 320-wide rect centered horizontally. It starts 25 px above the bottom and is 50 px
             // tall, so half of it falls below the screen.
-            r = new Rect(Screen.width / 2 - 160f, Screen.height - 25f, 320f, 50f);
+            Rect r = new Rect(Screen.width / 2 - 160f, Screen.height - 25f, 320f, 50f);
             switch(adstype)
             {
                 case AdsType.adwhirl:

@@ -29,7 +29,7 @@ public class Inputer : MonoBehaviour
 	{	
 		// Classifies the screen ratio every frame within 0.01, so a resized window is picked up.
 		// 16:10 is tested before 16:9; the two are about 0.18 apart, so they never overlap.
-		float r = (float)Screen.width / (float)Screen.height;		
+		float r = (float)Screen.width / Screen.height;		
 		if      (Mathf.Abs(r - ASPECT_5x4)  < EPSILON) { AspectRatio = TypeAspectRatio.ASPECT_5x4;  } 
 		else if (Mathf.Abs(r - ASPECT_4x3)  < EPSILON) { AspectRatio = TypeAspectRatio.ASPECT_4x3;  } 
 		else if (Mathf.Abs(r - ASPECT_3x2)  < EPSILON) { AspectRatio = TypeAspectRatio.ASPECT_3x2;  } 

@@ -103,7 +103,7 @@ public class Logic : MonoBehaviour
     void Awake()
     {
         // This is the frame period in seconds, for example 1/12 ≈ 0.0833 at the default of 12.
-        currentFPSTime = 1f / (float)fpsAnimation;
+        currentFPSTime = 1f / fpsAnimation;
         SpesialStars = new GameObject[2];
     }
 
@@ -1344,10 +1344,7 @@ public class Logic : MonoBehaviour
                     GameObject tt = (GameObject)Instantiate(prefabLandGlass, transform.position, Quaternion.identity);
                     tt.gameObject.transform.position += GetOffset(i, j);
 
-                    if (linkLevelsData.landData[currentLevel][i, j] == 4)
-                        tt.name = "GS";
-                    else
-                        tt.name = "GS";
+                    tt.name = "GS";
 
                     tt.transform.parent = transform;
                     createdLand[i, j] = tt;
@@ -1458,11 +1455,11 @@ public class Logic : MonoBehaviour
         // division. Example with longX = 10: i = 7 gives (i - 5) = 2, so offset is -(−0.04375,
         // 0.0825, 0.0025) * 1.1 * 2 = (0.09625, -0.1815, -0.0055). Increasing i moves the tile
         // right, down and nearer the camera, so rows further down draw in front.
-        offset -= new Vector3(-0.04375f, 0.0825f, 0.0025f) * 1.1f * (float)(i - longX / 2);
+        offset -= new Vector3(-0.04375f, 0.0825f, 0.0025f) * 1.1f * (i - longX / 2);
         // Each step in j moves right and slightly up with no depth change. Example with longY =
         // 10: j = 3 gives (3 - 5) = -2, so offset adds (0.13, 0.02375, 0) * 1.1 * -2 = (-0.286,
         // -0.05225, 0).
-        offset += new Vector3(0.13f, 0.02375f, 0) * 1.1f * (float)(j - longY / 2);
+        offset += new Vector3(0.13f, 0.02375f, 0) * 1.1f * (j - longY / 2);
         return offset;
     }
 

@@ -58,10 +58,10 @@ public class LogicLevelSelect : MonoBehaviour {
 				episodePosition.position,Quaternion.identity) as GameObject;
 			
 			
-			tk2dTextMesh templogic = (createdEpisodes[i].transform.Find("ScoreCount") as Transform).GetComponent<tk2dTextMesh>();
+			tk2dTextMesh templogic = createdEpisodes[i].transform.Find("ScoreCount").GetComponent<tk2dTextMesh>();
 			templogic.text = linkTools.saveload.LoadQuickScoreCountInEpisode(i).ToString();
 			templogic.Commit();
-			templogic = (createdEpisodes[i].transform.Find("StarsCount") as Transform).GetComponent<tk2dTextMesh>();
+			templogic = createdEpisodes[i].transform.Find("StarsCount").GetComponent<tk2dTextMesh>();
 			templogic.text = linkTools.saveload.GetCountAllStartInEpisode(i).ToString();
 			templogic.Commit();
 			
@@ -78,18 +78,18 @@ public class LogicLevelSelect : MonoBehaviour {
 			switch (i)
 			{
 				case 0:
-					Destroy((createdEpisodes[i].transform.Find("Lock")as Transform).gameObject);
-					Destroy((createdEpisodes[i].transform.Find("Soon")as Transform).gameObject);
+					Destroy(createdEpisodes[i].transform.Find("Lock").gameObject);
+					Destroy(createdEpisodes[i].transform.Find("Soon").gameObject);
 					break;
 				case 1:
-					Destroy((createdEpisodes[i].transform.Find("Soon")as Transform).gameObject);
+					Destroy(createdEpisodes[i].transform.Find("Soon").gameObject);
 					if(linkTools.saveload.LoadQuickStarsCount(24)>0)
-					{Destroy((createdEpisodes[i].transform.Find("Lock")as Transform).gameObject);}
+					{Destroy(createdEpisodes[i].transform.Find("Lock").gameObject);}
 					break;
 				case 2:
-					Destroy((createdEpisodes[i].transform.Find("Soon")as Transform).gameObject);
+					Destroy(createdEpisodes[i].transform.Find("Soon").gameObject);
 					if(linkTools.saveload.LoadQuickStarsCount(49)>0)
-						{Destroy((createdEpisodes[i].transform.Find("Lock")as Transform).gameObject);}
+						{Destroy(createdEpisodes[i].transform.Find("Lock").gameObject);}
 					break;
 				case 3:
 					break;

@@ -16,7 +16,7 @@ public class TextureAnimator : MonoBehaviour
 	private void Awake()
 	{
 		// Computed once, so later FPS changes are ignored. 25 FPS gives 0.04 s per frame.
-		this. fpsTime = 1.0f / FPS;
+		this.fpsTime = 1.0f / FPS;
 	}
 
 	private void Update ()
