@@ -75,8 +75,8 @@ public class BackgroundWallpaper : MonoBehaviour {
                 spriteBatcher.Build();
             break;
             case TypeBuildWallpaper.RandomizeSprite:
-                tk2dSprite[] spr = spriteBatcher.GetComponentsInChildren<tk2dSprite>();
-                foreach (tk2dSprite item in spr)
+                tk2dSprite[] spriteTiles = spriteBatcher.GetComponentsInChildren<tk2dSprite>();
+                foreach (tk2dSprite item in spriteTiles)
                 {
                     item.spriteId = item.GetSpriteIdByName(elements[Random.Range(0, elements.Length)].SpriteName);
                     // The sprite varies per tile while the color stays fixed at colorIndex.
@@ -85,8 +85,8 @@ public class BackgroundWallpaper : MonoBehaviour {
                 spriteBatcher.Build();
             break;
             case TypeBuildWallpaper.RandomizeColor:
-                tk2dSprite[] s = spriteBatcher.GetComponentsInChildren<tk2dSprite>();
-                foreach (tk2dSprite item in s)
+                tk2dSprite[] colorTiles = spriteBatcher.GetComponentsInChildren<tk2dSprite>();
+                foreach (tk2dSprite item in colorTiles)
                 {
                     // The sprite stays fixed at spriteIndex while the color varies per tile.
                     item.spriteId = item.GetSpriteIdByName(elements[spriteIndex].SpriteName);
@@ -95,8 +95,8 @@ public class BackgroundWallpaper : MonoBehaviour {
                 spriteBatcher.Build();
             break;
             case TypeBuildWallpaper.OneSpriteOneColor:
-                tk2dSprite[] ss = spriteBatcher.GetComponentsInChildren<tk2dSprite>();
-                foreach (tk2dSprite item in ss)
+                tk2dSprite[] fixedTiles = spriteBatcher.GetComponentsInChildren<tk2dSprite>();
+                foreach (tk2dSprite item in fixedTiles)
                 {
                     // Both indexes are taken from the caller. EpisodeComplete passes the episode
                     // number, so there must be one element per episode.

@@ -19,10 +19,9 @@ public class ButtonPositioner : MonoBehaviour {
                 break;
        
             case alignPos.TopLeft:
-                // The point (0, height) is the top-left corner. The variable name is reused from
-                // the case above.
-                topRight = Camera.main.ScreenToWorldPoint(new Vector3(0, Camera.main.pixelHeight, Camera.main.nearClipPlane));
-                transform.position = new Vector3(topRight.x, topRight.y, transform.position.z);
+                // The point (0, height) is the top-left corner.
+                Vector3 topLeft = Camera.main.ScreenToWorldPoint(new Vector3(0, Camera.main.pixelHeight, Camera.main.nearClipPlane));
+                transform.position = new Vector3(topLeft.x, topLeft.y, transform.position.z);
             break;
         }
 	}

@@ -117,7 +117,7 @@ public class Logic : MonoBehaviour
     public float levelTime;
     public int levelScore;
 
-    bool an = false;
+    bool clipStarted = false;
 
     public tk2dAnimatedSprite heroA;
 
@@ -359,8 +359,9 @@ public class Logic : MonoBehaviour
                     NormalizeCube();
                     CheckGameOver();
                     CheckWin();
-                    // Clearing an lets UpdateAnimation start the next clip on the following frame.
-                    an = false;
+                    // Clearing clipStarted lets UpdateAnimation start the next clip on the following
+                    // frame.
+                    clipStarted = false;
                     return;
                 }
             case HeroAnimation.TeleportStand:
@@ -369,7 +370,7 @@ public class Logic : MonoBehaviour
                     NormalizeCube();
                     CheckGameOver();
                     CheckWin();
-                    an = false;
+                    clipStarted = false;
                     return;
                 }
             case HeroAnimation.TeleportXRotated:
@@ -378,7 +379,7 @@ public class Logic : MonoBehaviour
                     NormalizeCube();
                     CheckGameOver();
                     CheckWin();
-                    an = false;
+                    clipStarted = false;
                     return;
                 }
 
@@ -387,16 +388,16 @@ public class Logic : MonoBehaviour
         NormalizeCube();
         CheckGameOver();
         CheckWin();
-        an = false;
+        clipStarted = false;
     }
 
     /// <summary>
-    /// This starts the clip for currentAnimation only once, because an stays true until the
-    /// completion callback or NormalizeCube clears it.
+    /// This starts the clip for currentAnimation only once, because clipStarted stays true until
+    /// the completion callback or NormalizeCube clears it.
     /// </summary>
     private void UpdateAnimation()
     {
-        if (an == true)
+        if (clipStarted == true)
             return;
         switch (currentAnimation)
         {
@@ -528,7 +529,7 @@ public class Logic : MonoBehaviour
             default: break;
         }
         heroA.animationCompleteDelegate = HitCompleteDelegate;
-        an = true;
+        clipStarted = true;
     }
 
     /// <summary>
@@ -537,7 +538,7 @@ public class Logic : MonoBehaviour
     /// </summary>
     private void NormalizeCube()
     {
-        an = false;
+        clipStarted = false;
         createdHero.transform.position = transform.position + GetOffset(currentHeroX, currentHeroY);
         switch (currentHeroStand)
         {
@@ -906,14 +907,14 @@ public class Logic : MonoBehaviour
                     {
 
                         SoundPlay(SoundType.BlueButton);
-                        GameObject tt = (GameObject)Instantiate(prefabLandBlockGreenBridge, transform.position, Quaternion.identity);
+                        GameObject bridge = (GameObject)Instantiate(prefabLandBlockGreenBridge, transform.position, Quaternion.identity);
 
-                        tt.gameObject.transform.position += GetOffset(i, j);
+                        bridge.transform.position += GetOffset(i, j);
                         // The "landB" and "landG" prefixes are how RestartLevel finds spawned
                         // bridges to remove.
-                        tt.name = "landB" + i.ToString("#00") + j.ToString("#00");
-                        tt.transform.parent = transform;
-                        createdLand[i, j] = tt;
+                        bridge.name = "landB" + i.ToString("#00") + j.ToString("#00");
+                        bridge.transform.parent = transform;
+                        createdLand[i, j] = bridge;
 
                     }
                     else
@@ -942,12 +943,12 @@ public class Logic : MonoBehaviour
                 {
 
                     SoundPlay(SoundType.GreenButton);
-                    GameObject tt = (GameObject)Instantiate(prefabLandBlockYellowBridge, transform.position, Quaternion.identity);
-                    tt.gameObject.transform.position += GetOffset(i, j);
+                    GameObject bridge = (GameObject)Instantiate(prefabLandBlockYellowBridge, transform.position, Quaternion.identity);
+                    bridge.transform.position += GetOffset(i, j);
 
-                    tt.name = "landG" + i.ToString("#00") + j.ToString("#00");
-                    tt.transform.parent = transform;
-                    createdLand[i, j] = tt;
+                    bridge.name = "landG" + i.ToString("#00") + j.ToString("#00");
+                    bridge.transform.parent = transform;
+                    createdLand[i, j] = bridge;
 
                 }
             }
@@ -996,12 +997,12 @@ public class Logic : MonoBehaviour
         // The rename keeps the same star from being collected twice, because CheckIf looks for
         // "Star".
         atPoint.name = "StarOff";
-        tk2dSprite secondStarr = atPoint.GetComponent<tk2dSprite>();
-        secondStarr.spriteId = secondStarr.GetSpriteIdByName("FlorStarOff");
+        tk2dSprite starSprite = atPoint.GetComponent<tk2dSprite>();
+        starSprite.spriteId = starSprite.GetSpriteIdByName("FlorStarOff");
 
-        GameObject jj = Instantiate(prefabStarsBoom, (atPoint.transform.position + new Vector3(0, 0, -1)), Quaternion.identity) as GameObject;
-        jj.name = "StarBoom";
-        jj.transform.parent = transform;
+        GameObject starBoom = Instantiate(prefabStarsBoom, (atPoint.transform.position + new Vector3(0, 0, -1)), Quaternion.identity) as GameObject;
+        starBoom.name = "StarBoom";
+        starBoom.transform.parent = transform;
 
         // Up to two distinct tiles are recorded. A third star overwrites slot 1, so the count
         // stays capped at 2.
@@ -1036,13 +1037,13 @@ public class Logic : MonoBehaviour
 
     public int GetCollectedSpecialStars()
     {
-        int tt = 0;
+        int count = 0;
         if (SpesialStars[0] != null && SpesialStars[1] != null)
-            tt = 2;
+            count = 2;
         else if (SpesialStars[0] != null && SpesialStars[1] == null)
-            tt = 1;
+            count = 1;
 
-        return tt;
+        return count;
     }
 
     private void CheckWin()
@@ -1165,8 +1166,8 @@ public class Logic : MonoBehaviour
                     if (createdLand[i, j].name == "StarOff")
                     {
                         createdLand[i, j].name = "Star";
-                        tk2dSprite secondStarr = createdLand[i, j].GetComponent<tk2dSprite>();
-                        secondStarr.spriteId = secondStarr.GetSpriteIdByName("FlorStar");
+                        tk2dSprite starSprite = createdLand[i, j].GetComponent<tk2dSprite>();
+                        starSprite.spriteId = starSprite.GetSpriteIdByName("FlorStar");
                     }
 
                     // Destroy is deferred, so createdLand keeps the reference until the end of the
@@ -1243,23 +1244,23 @@ public class Logic : MonoBehaviour
                 // stay empty, and bridges show up only when a button raises them.
                 if (linkLevelsData.landData[currentLevel][i, j] == 1)
                 {
-                    GameObject tt = (GameObject)Instantiate(prefabLandBlock, transform.position, Quaternion.identity);
-                    tt.gameObject.transform.position += GetOffset(i, j);
-                    tt.name = "land" + i.ToString("#00") + j.ToString("#00");
-                    tt.transform.parent = transform;
-                    createdLand[i, j] = tt;
+                    GameObject tile = (GameObject)Instantiate(prefabLandBlock, transform.position, Quaternion.identity);
+                    tile.transform.position += GetOffset(i, j);
+                    tile.name = "land" + i.ToString("#00") + j.ToString("#00");
+                    tile.transform.parent = transform;
+                    createdLand[i, j] = tile;
                 }
 
 
                 if (linkLevelsData.landData[currentLevel][i, j] == 6)
                 {
-                    GameObject tt = (GameObject)Instantiate(prefabLandBlockStar, transform.position, Quaternion.identity);
+                    GameObject tile = (GameObject)Instantiate(prefabLandBlockStar, transform.position, Quaternion.identity);
 
-                    tt.gameObject.transform.position += GetOffset(i, j);
+                    tile.transform.position += GetOffset(i, j);
 
-                    tt.name = "Star";
-                    tt.transform.parent = transform;
-                    createdLand[i, j] = tt;
+                    tile.name = "Star";
+                    tile.transform.parent = transform;
+                    createdLand[i, j] = tile;
                 }
 
 
@@ -1271,13 +1272,13 @@ public class Logic : MonoBehaviour
                         startY = j;
                     }
 
-                    GameObject tt = (GameObject)Instantiate(prefabLandBlockStart, transform.position, Quaternion.identity);
+                    GameObject tile = (GameObject)Instantiate(prefabLandBlockStart, transform.position, Quaternion.identity);
 
-                    tt.gameObject.transform.position += GetOffset(i, j);
+                    tile.transform.position += GetOffset(i, j);
 
-                    tt.name = "land" + i.ToString("#00") + j.ToString("#00");
-                    tt.transform.parent = transform;
-                    createdLand[i, j] = tt;
+                    tile.name = "land" + i.ToString("#00") + j.ToString("#00");
+                    tile.transform.parent = transform;
+                    createdLand[i, j] = tile;
                 }
 
                 if (linkLevelsData.landData[currentLevel][i, j] == 3 || linkLevelsData.landData[currentLevel][i, j] == -3)
@@ -1288,66 +1289,66 @@ public class Logic : MonoBehaviour
                         finishY = j;
                     }
 
-                    GameObject tt = (GameObject)Instantiate(prefabLandBlockFinish, transform.position, Quaternion.identity);
+                    GameObject tile = (GameObject)Instantiate(prefabLandBlockFinish, transform.position, Quaternion.identity);
 
-                    tt.gameObject.transform.position += GetOffset(i, j);
-                    tt.name = "land" + i.ToString("#00") + j.ToString("#00");
-                    tt.transform.parent = transform;
-                    createdLand[i, j] = tt;
+                    tile.transform.position += GetOffset(i, j);
+                    tile.name = "land" + i.ToString("#00") + j.ToString("#00");
+                    tile.transform.parent = transform;
+                    createdLand[i, j] = tile;
                 }
 
                 if (linkLevelsData.landData[currentLevel][i, j] > 9 && linkLevelsData.landData[currentLevel][i, j] < 20)
                 {
-                    GameObject tt = (GameObject)Instantiate(prefabLandBlockYellowButton, transform.position, Quaternion.identity);
-                    tt.gameObject.transform.position += GetOffset(i, j);
+                    GameObject tile = (GameObject)Instantiate(prefabLandBlockYellowButton, transform.position, Quaternion.identity);
+                    tile.transform.position += GetOffset(i, j);
 
 
-                    tt.name = "YB";
-                    tt.transform.parent = transform;
-                    createdLand[i, j] = tt;
+                    tile.name = "YB";
+                    tile.transform.parent = transform;
+                    createdLand[i, j] = tile;
                 }
 
                 if (linkLevelsData.landData[currentLevel][i, j] > 19 && linkLevelsData.landData[currentLevel][i, j] < 30)
                 {
-                    GameObject tt = (GameObject)Instantiate(prefabLandBlockYellowTeleport, transform.position, Quaternion.identity);
+                    GameObject tile = (GameObject)Instantiate(prefabLandBlockYellowTeleport, transform.position, Quaternion.identity);
 
-                    tt.gameObject.transform.position += GetOffset(i, j);
-                    tt.name = "YT";
-                    tt.transform.parent = transform;
-                    createdLand[i, j] = tt;
+                    tile.transform.position += GetOffset(i, j);
+                    tile.name = "YT";
+                    tile.transform.parent = transform;
+                    createdLand[i, j] = tile;
                 }
 
                 if (linkLevelsData.landData[currentLevel][i, j] < -19 && linkLevelsData.landData[currentLevel][i, j] > -30)
                 {
-                    GameObject tt = (GameObject)Instantiate(prefabLandBlock, transform.position, Quaternion.identity);
-                    tt.gameObject.transform.position += GetOffset(i, j);
+                    GameObject tile = (GameObject)Instantiate(prefabLandBlock, transform.position, Quaternion.identity);
+                    tile.transform.position += GetOffset(i, j);
 
 
-                    tt.name = "land" + i.ToString("#00") + j.ToString("#00");
-                    tt.transform.parent = transform;
-                    createdLand[i, j] = tt;
+                    tile.name = "land" + i.ToString("#00") + j.ToString("#00");
+                    tile.transform.parent = transform;
+                    createdLand[i, j] = tile;
                 }
 
                 if (linkLevelsData.landData[currentLevel][i, j] > 29 && linkLevelsData.landData[currentLevel][i, j] < 40)
                 {
-                    GameObject tt = (GameObject)Instantiate(prefabLandBlockGreenButton, transform.position, Quaternion.identity);
+                    GameObject tile = (GameObject)Instantiate(prefabLandBlockGreenButton, transform.position, Quaternion.identity);
 
 
-                    tt.gameObject.transform.position += GetOffset(i, j);
-                    tt.name = "GB";
-                    tt.transform.parent = transform;
-                    createdLand[i, j] = tt;
+                    tile.transform.position += GetOffset(i, j);
+                    tile.name = "GB";
+                    tile.transform.parent = transform;
+                    createdLand[i, j] = tile;
                 }
 
                 if (linkLevelsData.landData[currentLevel][i, j] == 4 || linkLevelsData.landData[currentLevel][i, j] == 5)
                 {
-                    GameObject tt = (GameObject)Instantiate(prefabLandGlass, transform.position, Quaternion.identity);
-                    tt.gameObject.transform.position += GetOffset(i, j);
+                    GameObject tile = (GameObject)Instantiate(prefabLandGlass, transform.position, Quaternion.identity);
+                    tile.transform.position += GetOffset(i, j);
 
-                    tt.name = "GS";
+                    tile.name = "GS";
 
-                    tt.transform.parent = transform;
-                    createdLand[i, j] = tt;
+                    tile.transform.parent = transform;
+                    createdLand[i, j] = tile;
                 }
 
 

@@ -35,17 +35,17 @@ public class LogicLevelSelect : MonoBehaviour {
 			
 			createdLevels[i].name = "Level"+i.ToString("#00");
 			createdLevels[i].transform.parent = levelPosition;
-			foreach(tk2dTextMesh itk in createdLevels[i].GetComponentsInChildren<tk2dTextMesh>())
+			foreach(tk2dTextMesh levelNumber in createdLevels[i].GetComponentsInChildren<tk2dTextMesh>())
 			{
-				itk.text  = (i+1).ToString();
-				itk.Commit();
+				levelNumber.text  = (i+1).ToString();
+				levelNumber.Commit();
 			}
 			
-			tk2dButton templogic = createdLevels[i].GetComponent<tk2dButton>();
-			templogic.targetObject = gameObject;
-			templogic.messageName  = "OpenLevel";
+			tk2dButton levelButton = createdLevels[i].GetComponent<tk2dButton>();
+			levelButton.targetObject = gameObject;
+			levelButton.messageName  = "OpenLevel";
 			// Zero-based slot as a string; OpenLevel parses it back and adds the episode offset.
-			templogic.messageParam  = i.ToString();//СТРОКУ БЛИН!!! В КАЖДОМ ЭЛЕМЕНТЕ
+			levelButton.messageParam  = i.ToString();//СТРОКУ БЛИН!!! В КАЖДОМ ЭЛЕМЕНТЕ
 		}
 		
 		
@@ -58,12 +58,12 @@ public class LogicLevelSelect : MonoBehaviour {
 				episodePosition.position,Quaternion.identity) as GameObject;
 			
 			
-			tk2dTextMesh templogic = createdEpisodes[i].transform.Find("ScoreCount").GetComponent<tk2dTextMesh>();
-			templogic.text = linkTools.saveload.LoadQuickScoreCountInEpisode(i).ToString();
-			templogic.Commit();
-			templogic = createdEpisodes[i].transform.Find("StarsCount").GetComponent<tk2dTextMesh>();
-			templogic.text = linkTools.saveload.GetCountAllStartInEpisode(i).ToString();
-			templogic.Commit();
+			tk2dTextMesh countText = createdEpisodes[i].transform.Find("ScoreCount").GetComponent<tk2dTextMesh>();
+			countText.text = linkTools.saveload.LoadQuickScoreCountInEpisode(i).ToString();
+			countText.Commit();
+			countText = createdEpisodes[i].transform.Find("StarsCount").GetComponent<tk2dTextMesh>();
+			countText.text = linkTools.saveload.GetCountAllStartInEpisode(i).ToString();
+			countText.Commit();
 			
 			
 			tk2dButton episodeButton = createdEpisodes[i].GetComponent<tk2dButton>();

@@ -156,13 +156,13 @@ public class SaveLoad : MonoBehaviour {
 	/// </summary>
 	public StarsInLevel Load(int levelnum)
 	{
-		StarsInLevel bnana = new StarsInLevel();
+		StarsInLevel starsInLevel = new StarsInLevel();
 		
-		maxLevelStars[levelnum]=bnana.StarsCount=PlayerPrefs.GetInt("Level"+(levelnum+1),0);	
-		maxLevelSpesialStars[levelnum]=bnana.SpecialStarsCount=PlayerPrefs.GetInt("SLevel"+(levelnum+1),0);
-		maxLevelScore[levelnum]=bnana.LevelScore=PlayerPrefs.GetInt("ScoreLevel"+(levelnum+1),0);
+		maxLevelStars[levelnum]=starsInLevel.StarsCount=PlayerPrefs.GetInt("Level"+(levelnum+1),0);	
+		maxLevelSpesialStars[levelnum]=starsInLevel.SpecialStarsCount=PlayerPrefs.GetInt("SLevel"+(levelnum+1),0);
+		maxLevelScore[levelnum]=starsInLevel.LevelScore=PlayerPrefs.GetInt("ScoreLevel"+(levelnum+1),0);
 		
-		return bnana;
+		return starsInLevel;
 	}
 	
 	/// <summary>

@@ -38,9 +38,9 @@ public class Tools : MonoBehaviour {
 	
 	public void OnOffRender (GameObject gameObj,bool onoff)
 	{
-		foreach (Renderer renderer1 in gameObj.GetComponentsInChildren<Renderer>())
+		foreach (Renderer childRenderer in gameObj.GetComponentsInChildren<Renderer>())
 		{
-			renderer1.enabled = onoff;
+			childRenderer.enabled = onoff;
 		}
 	}
 	
@@ -50,14 +50,14 @@ public class Tools : MonoBehaviour {
    public AudioSource PlayAudioAtPoint (AudioClip clip,float pitch) {
        // Each call gets its own object, destroyed after clip.length seconds.
        GameObject go = new GameObject("Audio Shot");
-       AudioSource ads = go.AddComponent<AudioSource >();
+       AudioSource source = go.AddComponent<AudioSource >();
        // Read once, so a later sound-level change leaves a playing shot unchanged.
-       ads.volume = saveload.soundLevel;
-       ads.clip = clip;
-       ads.pitch = pitch;
-       ads.Play();
+       source.volume = saveload.soundLevel;
+       source.clip = clip;
+       source.pitch = pitch;
+       source.Play();
        Destroy(go,clip.length);
-       return ads;
+       return source;
    }
 	
    public void SetMusicOff ()
