@@ -23,7 +23,7 @@ public class EpisodeComplete : MonoBehaviour {
         BgWall.BuildWallpaper(TypeBuildWallpaper.OneSpriteOneColor, epnum, epnum);
         episodeTXT.text = "EPISODE " + (epnum+1).ToString() + " COMPLETE!";
         episodeTXT.Commit();
-        starsCount.text = linkTools.saveload.GetCountAllStartInEpisode(epnum).ToString();
+        starsCount.text = linkTools.saveload.GetCountAllStarsInEpisode(epnum).ToString();
         starsCount.Commit();
         scoreCount.text = "SCORE " + linkTools.saveload.LoadQuickScoreCountInEpisode(epnum).ToString();
         scoreCount.Commit();

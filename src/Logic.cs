@@ -1087,7 +1087,7 @@ public class Logic : MonoBehaviour
             }
             // 125 stars per episode equals 25 levels times 5. Levels are grouped in 25s, the same
             // grouping as currentLevel / 25 for the wallpaper.
-            if (linkTools.saveload.GetCountAllStartInEpisode(0) == 125 || linkTools.saveload.GetCountAllStartInEpisode(1) == 125 || linkTools.saveload.GetCountAllStartInEpisode(2) == 125 || linkTools.saveload.GetCountAllStartInEpisode(3) == 125)
+            if (linkTools.saveload.GetCountAllStarsInEpisode(0) == 125 || linkTools.saveload.GetCountAllStarsInEpisode(1) == 125 || linkTools.saveload.GetCountAllStarsInEpisode(2) == 125 || linkTools.saveload.GetCountAllStarsInEpisode(3) == 125)
             {
                 linkTools.saveload.SaveAchievement(7);
             }

@@ -23,7 +23,7 @@ public class LogicLevelSelect : MonoBehaviour {
 		
 		
 		createdLevels = new GameObject[25];
-		for(int i=0; i<25; i++)
+		for(int i=0; i<createdLevels.Length; i++)
 		{
 			createdLevels[i] = Instantiate(oneLevelElement,
 					levelPosition.position,Quaternion.identity) as GameObject;
@@ -62,7 +62,7 @@ public class LogicLevelSelect : MonoBehaviour {
 			countText.text = linkTools.saveload.LoadQuickScoreCountInEpisode(i).ToString();
 			countText.Commit();
 			countText = createdEpisodes[i].transform.Find("StarsCount").GetComponent<tk2dTextMesh>();
-			countText.text = linkTools.saveload.GetCountAllStartInEpisode(i).ToString();
+			countText.text = linkTools.saveload.GetCountAllStarsInEpisode(i).ToString();
 			countText.Commit();
 			
 			

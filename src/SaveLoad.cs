@@ -224,7 +224,7 @@ public class SaveLoad : MonoBehaviour {
 		return toreturn;
 	}
 	
-	public int GetCountAllStartInEpisode(int episodeNum)
+	public int GetCountAllStarsInEpisode(int episodeNum)
 	{
 		int toreturn =0;
 		switch(episodeNum)
