@@ -843,25 +843,25 @@ public class Logic : MonoBehaviour
         Restart = true;
 
         {
-            Hashtable hash2 = new Hashtable();
+            Hashtable heroMove = new Hashtable();
             // The hero and the four glass tiles get the same y move over the same time, so they
             // travel together.
-            hash2.Add("y", 0.1f);
-            hash2.Add("time", 0.4f);
-            iTween.MoveBy(createdHero, hash2);
+            heroMove.Add("y", 0.1f);
+            heroMove.Add("time", 0.4f);
+            iTween.MoveBy(createdHero, heroMove);
         }
 
         {
-            Hashtable hash = new Hashtable();
+            Hashtable glassMove = new Hashtable();
             upcandyGameOver=true;
             currentAnimation = HeroAnimation.GameOverFlat;
             SoundPlay(SoundType.Boom);
-            hash.Add("y", 0.1f);
-            hash.Add("time", 0.4f);
-            iTween.MoveBy(createdLand[x, y], hash);
-            iTween.MoveBy(createdLand[x - 1, y], hash);
-            iTween.MoveBy(createdLand[x - 1, y + 1], hash);
-            iTween.MoveBy(createdLand[x, y + 1], hash);
+            glassMove.Add("y", 0.1f);
+            glassMove.Add("time", 0.4f);
+            iTween.MoveBy(createdLand[x, y], glassMove);
+            iTween.MoveBy(createdLand[x - 1, y], glassMove);
+            iTween.MoveBy(createdLand[x - 1, y + 1], glassMove);
+            iTween.MoveBy(createdLand[x, y + 1], glassMove);
         }
     }
 
